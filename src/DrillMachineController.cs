@@ -200,8 +200,8 @@ public class DrillMachineController : MonoBehaviour {
 	}
 	
 	public virtual void DrillCropStatus() {
-		// The bar uses the count before this crop is added, because the increment comes last. With
-		// a minimum of 10, completion fires on the eleventh crop drilled.
+		// The crop just sown is counted first, so the bar and the completion check include it.
+		cropDrillCount++;
 		CurrentFarmStatus = cropDrillCount;
 		MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToDrill;
 		FarmStatus();
@@ -212,7 +212,6 @@ public class DrillMachineController : MonoBehaviour {
 			Invoke("DrillGameCompleted", 1f);
 		}
 		
-		cropDrillCount++;
 	}
 	
 	public virtual void DrillGameCompleted() {
