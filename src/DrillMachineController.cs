@@ -206,8 +206,8 @@ public class DrillMachineController : MonoBehaviour {
 		MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToDrill;
 		FarmStatus();
 		Debug.Log("CropsCultivated " + CurrentFarmStatus + " min crops to Cultivate " + MaxFarmStatus);
-		// Completion can be invoked again for each further crop drilled after the target.
-		if (!(CurrentFarmStatus < MaxFarmStatus)) {
+		// Completion is invoked once, on the crop that reaches the target.
+		if (CurrentFarmStatus == MaxFarmStatus) {
 			gController.ObjectiveText.text = "Congratulations . . . Level Upgraded ";
 			Invoke("DrillGameCompleted", 1f);
 		}

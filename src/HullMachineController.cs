@@ -43,6 +43,8 @@ public class HullMachineController : MonoBehaviour {
 	
 	private float MaxFarmStatus;
 	
+	private bool isHullGameCompleted;
+	
 	public Timer TimerController;
 	
 	public GameObject DestroyParticl;
@@ -211,9 +213,9 @@ public class HullMachineController : MonoBehaviour {
 				CurrentFarmStatus = (int)(TimeSpendOnTractorizing);
 				MaxFarmStatus = gController.SelectedLevelInfo.MinHullTime;
 				TimeSpendOnTractorizing += f0;
-				// Once past MinHullTime, completion is invoked again on every physics step while
-				// cultivating continues.
-				if (!(TimeSpendOnTractorizing <= gController.SelectedLevelInfo.MinHullTime)) {
+				// Once past MinHullTime, completion is invoked once; cultivating on does not repeat it.
+				if (!(TimeSpendOnTractorizing <= gController.SelectedLevelInfo.MinHullTime) && !isHullGameCompleted) {
+					isHullGameCompleted = true;
 					gController.ObjectiveText.text = "Congratulations . . . Level Upgraded ";
 					Invoke("HullGameCompleted", 1f);
 				}

@@ -259,6 +259,9 @@ public class JobTests {
 		Do("enter Cutter Field", "wait 5");
 		Assert.Equal(1, BarScale("PloughStatusBar"));
 		Assert.True(Active("LevelCompletePanel"));
+		// Completion is shown once, though cultivating goes on.
+		Do("set LevelCompletePanel active false", "wait 2");
+		Assert.False(Active("LevelCompletePanel"));
 		Do("Plough HullAttachBtnClick");
 		Assert.Equal(Host.Find("Machines").transform, Host.Find("PloughMachine").transform.parent);
 		Assert.False(hull.isHullDown);
