@@ -34,8 +34,7 @@ public class ArrowControl : MonoBehaviour {
 	}
 	
 	public virtual void FixedUpdate() {
-		bool b = true;
-		if (Pressed == b) {
+		if (Pressed) {
 			// A negative DestinValue is reached by decreasing value at one unit per second and
 			// clamping at the target; a positive one is reached by increasing it.
 			if (!(DestinValue >= (int)0)) {
@@ -53,7 +52,7 @@ public class ArrowControl : MonoBehaviour {
 			}
 			
 			InputController.SendMessage("SetHorizontalInput", (object)(value));
-		} else if (RecentReleased == b) {
+		} else if (RecentReleased) {
 			// Rounded to two decimals, so the easing stops once value is within 0.05 of zero. For
 			// example, 0.049 rounds to 0.05 and snaps to 0.
 			float f = (float)Mathf.Round(value * (int)100) / (float)100;

@@ -44,7 +44,6 @@ public class DrillMachineController : MonoBehaviour {
 	}
 	
 	public virtual void Start() {
-		bool b = true;
 		isDrillAttach = false;
 		isDrillDown = false;
 		drillAttachBtn.SetActive(false);
@@ -54,7 +53,7 @@ public class DrillMachineController : MonoBehaviour {
 		open.SetActive(false);
 		// Empty crop markers are shown only in drill levels.
 		gController.SelectedLevelInfo.EmptyCrops.SetActive(false);
-		if (gController.SelectedLevelInfo.doesDrill == b) {
+		if (gController.SelectedLevelInfo.doesDrill) {
 			gController.SelectedLevelInfo.EmptyCrops.SetActive(true);
 			// Yellow bar, starting empty.
 			statusBar.GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,0,1);
@@ -75,21 +74,20 @@ public class DrillMachineController : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerStay( Collider other ) {
-		bool b = true;
 		Debug.Log("OnTriggerStay");
 		// While the tractor attacher is in range and the drill is detached, offer the attach
 		// button.
-		if (!(isDrillAttach) && other.gameObject.CompareTag("TAttacher") == b) {
+		if (!(isDrillAttach) && other.gameObject.CompareTag("TAttacher")) {
 			drillAttachBtn.SetActive(true);
 			close.SetActive(true);
 			open.SetActive(false);
-			if (gController.SelectedLevelInfo.doesDrill == b) {
+			if (gController.SelectedLevelInfo.doesDrill) {
 				statusControll.SetActive(true);
 			}
 			
 		}
 		
-		if (other.gameObject.CompareTag("DrillCrop") == b) {
+		if (other.gameObject.CompareTag("DrillCrop")) {
 			if ((bool)(isDrillDown)) {
 				DrillCrops(other.gameObject);
 				// Removes the trigger collider, so each crop marker counts only once; the first
@@ -107,10 +105,9 @@ public class DrillMachineController : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerExit( Collider other ) {
-		bool b = true;
-		if (!(isDrillAttach) && other.gameObject.CompareTag("TAttacher") == b) {
+		if (!(isDrillAttach) && other.gameObject.CompareTag("TAttacher")) {
 			drillAttachBtn.SetActive(false);
-			if (gController.SelectedLevelInfo.doesDrill == b) {
+			if (gController.SelectedLevelInfo.doesDrill) {
 				statusControll.SetActive(false);
 			}
 			
@@ -119,9 +116,8 @@ public class DrillMachineController : MonoBehaviour {
 	}
 	
 	public virtual void DrillAttachBtnClick() {
-		bool b = true;
 		if (!(isDrillAttach)) {
-			isDrillAttach = b;
+			isDrillAttach = true;
 			// Parent first, then move to the connector pose, then make it kinematic, so physics
 			// does not pull it away from the tractor.
 			DrillMachine.transform.parent = DrillAttacher.transform;

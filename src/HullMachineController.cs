@@ -54,8 +54,6 @@ public class HullMachineController : MonoBehaviour {
 	}
 	
 	public virtual void Start() {
-		bool b = true;
-		int i = 0;
 		close.SetActive(false);
 		open.SetActive(false);
 		isHullAttach = false;
@@ -73,11 +71,11 @@ public class HullMachineController : MonoBehaviour {
 		}
 		
 		gController.SelectedLevelInfo.Field.SetActive(false);
-		if (gController.SelectedLevelInfo.doesHull == b) {
+		if (gController.SelectedLevelInfo.doesHull) {
 			gController.SelectedLevelInfo.Field.SetActive(true);
 			// Plough levels also switch the controller into truck drive mode.
-			gController.isTruckDriveModeEnabled = b;
-			CurrentFarmStatus = (int)i;
+			gController.isTruckDriveModeEnabled = true;
+			CurrentFarmStatus = 0;
 			MaxFarmStatus = gController.SelectedLevelInfo.MinHullTime;
 			statusBar.transform.localScale = new Vector3(CurrentFarmStatus,1,1);
 		}
@@ -85,12 +83,11 @@ public class HullMachineController : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerStay( Collider other ) {
-		bool b = true;
-		if (!(isHullAttach) && other.gameObject.CompareTag("TAttacher") == b) {
+		if (!(isHullAttach) && other.gameObject.CompareTag("TAttacher")) {
 			hullAttachBtn.SetActive(true);
 			close.SetActive(true);
 			open.SetActive(false);
-			if (gController.SelectedLevelInfo.doesHull == b) {
+			if (gController.SelectedLevelInfo.doesHull) {
 				statusBarControll.SetActive(true);
 			}
 			
@@ -107,10 +104,9 @@ public class HullMachineController : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerExit( Collider other ) {
-		bool b = true;
-		if (!(isHullAttach) && other.gameObject.CompareTag("TAttacher") == b) {
+		if (!(isHullAttach) && other.gameObject.CompareTag("TAttacher")) {
 			hullAttachBtn.SetActive(false);
-			if (gController.SelectedLevelInfo.doesHull == b) {
+			if (gController.SelectedLevelInfo.doesHull) {
 				statusBarControll.SetActive(false);
 			}
 			
@@ -119,9 +115,8 @@ public class HullMachineController : MonoBehaviour {
 	}
 	
 	public virtual void HullAttachBtnClick() {
-		bool b = true;
 		if (!(isHullAttach)) {
-			isHullAttach = b;
+			isHullAttach = true;
 			HullMachine.transform.parent = HullAttacher.transform;
 			HullMachine.transform.position = HullConnector.transform.position;
 			HullMachine.transform.rotation = HullConnector.transform.rotation;
@@ -129,7 +124,7 @@ public class HullMachineController : MonoBehaviour {
 			hullUpDownBtn.SetActive(true);
 			HullConnector.SetActive(true);
 			// Kinematic while attached so physics does not separate it from the tractor.
-			HullMachine.rigidbody.isKinematic = b;
+			HullMachine.rigidbody.isKinematic = true;
 			HullMachine.rigidbody.useGravity = false;
 			close.SetActive(false);
 			open.SetActive(true);
@@ -200,8 +195,7 @@ public class HullMachineController : MonoBehaviour {
 	}
 	
 	public virtual void FixedUpdate() {
-		bool b = true;
-		if (gController.SelectedLevelInfo.doesHull == b) {
+		if (gController.SelectedLevelInfo.doesHull) {
 			// Forward speed times the frame step is distance per physics step, so progress depends
 			// on distance, not elapsed time; reversing reduces it.
 			float f0 = gController.VehiclesController.getSelectedCar().GetForwardSpeed() * Time.deltaTime;;
