@@ -37,25 +37,25 @@ public class ArrowControl : MonoBehaviour {
 		if (Pressed) {
 			// A negative DestinValue is reached by decreasing value at one unit per second and
 			// clamping at the target; a positive one is reached by increasing it.
-			if (!(DestinValue >= (int)0)) {
+			if (!(DestinValue >= 0)) {
 				value -= Time.deltaTime;
 				if (!(value >= DestinValue)) {
 					value = DestinValue;
 				}
 			}
 			
-			if (!(DestinValue <= (int)0)) {
+			if (!(DestinValue <= 0)) {
 				value += Time.deltaTime;
 				if (!(value <= DestinValue)) {
 					value = DestinValue;
 				}
 			}
 			
-			InputController.SendMessage("SetHorizontalInput", (object)(value));
+			InputController.SendMessage("SetHorizontalInput", value);
 		} else if (RecentReleased) {
 			// Rounded to two decimals, so the easing stops once value is within 0.05 of zero. For
 			// example, 0.049 rounds to 0.05 and snaps to 0.
-			float f = (float)Mathf.Round(value * (int)100) / (float)100;
+			float f = Mathf.Round(value * 100) / 100;
 			if (!(f <= 0.05f) || !(f >= -0.05f)) {
 				if (!(f <= 0.05f)) {
 					value -= Time.deltaTime;
@@ -72,8 +72,8 @@ public class ArrowControl : MonoBehaviour {
 			
 			// Keeps the other arrow's value in step, so a later press on it starts from the
 			// current steering rather than jumping.
-			TheOtherArrow.SendMessage("SyncValue", (object)(value));
-			InputController.SendMessage("SetHorizontalInput", (object)(value));
+			TheOtherArrow.SendMessage("SyncValue", value);
+			InputController.SendMessage("SetHorizontalInput", value);
 		}
 		
 	}

@@ -15,7 +15,7 @@ public class AssetsController : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerEnter( Collider other ) {
-		if ((bool)other.CompareTag("TractorTralli")) {
+		if (other.CompareTag("TractorTralli")) {
 			parkingScale = 0;
 			isVehicleStop = true;
 			// Adds 0.01 every 0.05 s, so the bar fills from 0 to 1 in about five seconds.
@@ -26,7 +26,7 @@ public class AssetsController : MonoBehaviour {
 	
 	public virtual void WaitForStop() {
 		parkingScale += 0.01f;
-		if (!(parkingScale < (int)1)) {
+		if (!(parkingScale < 1)) {
 			parkingScale = 0;
 			parking.SetActive(false);
 			isVehicleStop = false;
@@ -40,7 +40,7 @@ public class AssetsController : MonoBehaviour {
 			gameObject.SetActive(false);
 			gController.BlackOut.SetActive(true);
 			Invoke("AssetsLoadAnimation", 0.1f);
-			if ((bool)(gController.SelectedLevelInfo.assetsTransport)) {
+			if (gController.SelectedLevelInfo.assetsTransport) {
 				gController.HideLastSelectedArrow();
 				gController.EnableArrowWithIndex(13);
 				gController.ObjectiveText.text = "Sell Your Hay Stock to the City Market";
@@ -57,7 +57,7 @@ public class AssetsController : MonoBehaviour {
 		}
 		
 		// After completion isVehicleStop is false, so the bar is not shown again.
-		if ((bool)(isVehicleStop)) {
+		if (isVehicleStop) {
 			parking.SetActive(true);
 			stopImageObj.transform.localScale = new Vector3(parkingScale,1,1);
 		}
@@ -70,7 +70,7 @@ public class AssetsController : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerExit( Collider other ) {
-		if ((bool)other.CompareTag("TractorTralli")) {
+		if (other.CompareTag("TractorTralli")) {
 			parking.SetActive(false);
 			isVehicleStop = false;
 			parkingScale = 0;

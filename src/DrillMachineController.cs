@@ -88,7 +88,7 @@ public class DrillMachineController : MonoBehaviour {
 		}
 		
 		if (other.gameObject.CompareTag("DrillCrop")) {
-			if ((bool)(isDrillDown)) {
+			if (isDrillDown) {
 				DrillCrops(other.gameObject);
 				// Removes the trigger collider, so each crop marker counts only once; the first
 				// child is shown as the sown crop.
@@ -130,7 +130,7 @@ public class DrillMachineController : MonoBehaviour {
 			DrillMachine.rigidbody.useGravity = false;
 			close.SetActive(false);
 			open.SetActive(true);
-			if ((bool)(gController.SelectedLevelInfo.doesDrill)) {
+			if (gController.SelectedLevelInfo.doesDrill) {
 				// Levels 3 and 11 change the guidance arrow, map point and objective when the
 				// drill is attached.
 				if (PlayerPrefs.GetInt("LevelNo") == 3) {
@@ -218,8 +218,8 @@ public class DrillMachineController : MonoBehaviour {
 		Debug.Log("CropsCultivated " + CurrentFarmStatus + " MaxFarmStatus " + MaxFarmStatus);
 		if (!(CurrentFarmStatus > MaxFarmStatus)) {
 			// Ratio of done to required, for example 5 of 20 gives 0.25 for the bar's x-scale.
-			float f = (float)CurrentFarmStatus / (float)MaxFarmStatus;
-			if ((bool)(statusBar)) {
+			float f = CurrentFarmStatus / MaxFarmStatus;
+			if (statusBar) {
 				statusBar.transform.localScale = new Vector3(f,1,1);
 			}
 			

@@ -31,7 +31,7 @@ public class FuelConsumption : MonoBehaviour {
 	}
 	
 	public virtual void FuelComsumption() {
-		if (!(Fuel <= (int)0)) {
+		if (!(Fuel <= 0)) {
 			Fuel -= 0.01f;
 		} else {
 			Fuel = 0;
@@ -52,7 +52,7 @@ public class FuelConsumption : MonoBehaviour {
 	}
 	
 	public virtual void HeavyFuelComsumption() {
-		if (!(Fuel <= (int)0)) {
+		if (!(Fuel <= 0)) {
 			Fuel -= 0.05f;
 		} else {
 			Fuel = 0;

@@ -25,7 +25,7 @@ public class GPHelpController : MonoBehaviour {
 	public virtual void HelpClick() {
 		// Clicks during the show or hide animation are ignored.
 		if (!(HelpMenu.animation.isPlaying)) {
-			if ((bool)(isHelpShow)) {
+			if (isHelpShow) {
 				isHelpShow = false;
 				HelpMenu.animation.Play("DialogAnimHide");
 				// Deactivates the dialog only after the hide animation has finished.

@@ -26,12 +26,12 @@ public class GameConstants {
 		PlayerPrefs.SetInt("FirstTime", 0);
 	}
 	
-	public static UnityEngine.AudioSource CreateAudioSource( UnityEngine.AudioClip clip, UnityEngine.GameObject gameObject ) {
-		UnityEngine.AudioSource  audioSource1 = (UnityEngine.AudioSource) gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+	public static AudioSource CreateAudioSource( AudioClip clip, GameObject gameObject ) {
+		AudioSource audioSource1 = gameObject.AddComponent<AudioSource>();
 		audioSource1.clip = clip;
 		audioSource1.playOnAwake = false;
 		audioSource1.loop = false;
-		audioSource1.rolloffMode = UnityEngine.AudioRolloffMode.Linear;
+		audioSource1.rolloffMode = AudioRolloffMode.Linear;
 		// Returns a stopped, one-shot source with linear rolloff, left for the caller to play.
 		audioSource1.Stop();
 		return audioSource1;

@@ -66,7 +66,7 @@ public class HullMachineController : MonoBehaviour {
 		statusBarControll.SetActive(false);
 		Invoke("HullTankReset", 0.5f);
 		// The particle object is optional.
-		if ((UnityEngine.Object)DestroyParticl != null) {
+		if (DestroyParticl != null) {
 			DestroyParticl.SetActive(false);
 		}
 		
@@ -93,8 +93,8 @@ public class HullMachineController : MonoBehaviour {
 			
 		}
 		
-		if ((bool)other.CompareTag("rawMaterial")) {
-			if ((UnityEngine.Object)DestroyParticl != null) {
+		if (other.CompareTag("rawMaterial")) {
+			if (DestroyParticl != null) {
 				// Reparents the particle effect onto the raw material it touches.
 				DestroyParticl.transform.parent = other.gameObject.transform;
 			}
@@ -128,7 +128,7 @@ public class HullMachineController : MonoBehaviour {
 			HullMachine.rigidbody.useGravity = false;
 			close.SetActive(false);
 			open.SetActive(true);
-			if ((bool)(gController.SelectedLevelInfo.doesHull)) {
+			if (gController.SelectedLevelInfo.doesHull) {
 				// Levels 1 and 10 update the guidance arrow, map point and objective when the
 				// plough is attached.
 				if (PlayerPrefs.GetInt("LevelNo") == 1) {
@@ -198,13 +198,13 @@ public class HullMachineController : MonoBehaviour {
 		if (gController.SelectedLevelInfo.doesHull) {
 			// Forward speed times the frame step is distance per physics step, so progress depends
 			// on distance, not elapsed time; reversing reduces it.
-			float f0 = gController.VehiclesController.getSelectedCar().GetForwardSpeed() * Time.deltaTime;;
+			float f0 = gController.VehiclesController.getSelectedCar().GetForwardSpeed() * Time.deltaTime;
 			GameObject gameObject0 = GameObject.FindGameObjectWithTag("Cultivator");
 			// Fails if no object tagged Cultivator exists.
-			Cultivate Cul0 = (Cultivate)((Cultivate)(gameObject0).GetComponent(typeof(Cultivate)));
-			if ((bool)(Cul0.isCultivating)) {
+			Cultivate Cul0 = gameObject0.GetComponent<Cultivate>();
+			if (Cul0.isCultivating) {
 				// Integer progress lags the running total by one step.
-				CurrentFarmStatus = (int)(TimeSpendOnTractorizing);
+				CurrentFarmStatus = (int)TimeSpendOnTractorizing;
 				MaxFarmStatus = gController.SelectedLevelInfo.MinHullTime;
 				TimeSpendOnTractorizing += f0;
 				// Once past MinHullTime, completion is invoked once; cultivating on does not repeat it.
@@ -228,8 +228,8 @@ public class HullMachineController : MonoBehaviour {
 	public virtual void FarmStatus() {
 		if (!(CurrentFarmStatus > MaxFarmStatus)) {
 			// For example, 30 of 60 gives half a bar.
-			float f = (float)CurrentFarmStatus / (float)MaxFarmStatus;
-			if ((bool)(statusBar)) {
+			float f = CurrentFarmStatus / MaxFarmStatus;
+			if (statusBar) {
 				statusBar.transform.localScale = new Vector3(f,1,1);
 			}
 			

@@ -100,7 +100,7 @@ public class MainMenuUI : MonoBehaviour {
 	}
 	
 	public virtual void FullScreenNameController() {
-		if ((bool)(EnterNameFullScreen.activeSelf)) {
+		if (EnterNameFullScreen.activeSelf) {
 			EnterNameFullScreen.SetActive(false);
 		}
 		
@@ -120,15 +120,15 @@ public class MainMenuUI : MonoBehaviour {
 	}
 	
 	public virtual void PlayClick() {
-		if ((bool)(Setting.activeSelf)) {
+		if (Setting.activeSelf) {
 			Setting.SetActive(false);
 		}
 		
 		loading.SetActive(true);
 		GameSounds.ButtonAudioSource.Play();
 		// Throws if no object named AdInitializer is in the scene.
-		UnityEngine.GameObject.Find("AdInitializer").SendMessage("ShowStartButtonPressAddNonStatic");
-		UnityEngine.Application.LoadLevel("LevelSelection");
+		GameObject.Find("AdInitializer").SendMessage("ShowStartButtonPressAddNonStatic");
+		Application.LoadLevel("LevelSelection");
 	}
 	
 	public virtual void SettingClick() {
@@ -160,7 +160,7 @@ public class MainMenuUI : MonoBehaviour {
 		GameSounds.ButtonAudioSource.Play();
 		Debug.Log("value " + soundToggle.isOn);
 		// A checked toggle means sound on; both keys are written so they stay in step.
-		if ((bool)(soundToggle.isOn)) {
+		if (soundToggle.isOn) {
 			AudioListener.volume = 1;
 			PlayerPrefs.SetInt("Sound", 0);
 			SOff.SetActive(false);
