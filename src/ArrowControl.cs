@@ -55,13 +55,13 @@ public class ArrowControl : MonoBehaviour {
 		} else if (RecentReleased) {
 			// Rounded to two decimals, so the easing stops once value is within 0.05 of zero. For
 			// example, 0.049 rounds to 0.05 and snaps to 0.
-			float f = Mathf.Round(value * 100) / 100;
-			if (!(f <= 0.05f) || !(f >= -0.05f)) {
-				if (!(f <= 0.05f)) {
+			float rounded = Mathf.Round(value * 100) / 100;
+			if (!(rounded <= 0.05f) || !(rounded >= -0.05f)) {
+				if (!(rounded <= 0.05f)) {
 					value -= Time.deltaTime;
 				}
 				
-				if (!(f >= -0.05f)) {
+				if (!(rounded >= -0.05f)) {
 					value += Time.deltaTime;
 				}
 				

@@ -218,16 +218,16 @@ public class DrillMachineController : MonoBehaviour {
 		Debug.Log("CropsCultivated " + CurrentFarmStatus + " MaxFarmStatus " + MaxFarmStatus);
 		if (!(CurrentFarmStatus > MaxFarmStatus)) {
 			// Ratio of done to required, for example 5 of 20 gives 0.25 for the bar's x-scale.
-			float f = CurrentFarmStatus / MaxFarmStatus;
+			float progress = CurrentFarmStatus / MaxFarmStatus;
 			if (statusBar) {
-				statusBar.transform.localScale = new Vector3(f,1,1);
+				statusBar.transform.localScale = new Vector3(progress,1,1);
 			}
 			
 			if (!(CurrentFarmStatus < MaxFarmStatus)) {
 				statusBar.transform.localScale = new Vector3(1,1,1);
 			}
 			
-			Debug.Log("percentage " + f);
+			Debug.Log("percentage " + progress);
 		}
 		
 	}

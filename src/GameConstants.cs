@@ -27,14 +27,14 @@ public class GameConstants {
 	}
 	
 	public static AudioSource CreateAudioSource( AudioClip clip, GameObject gameObject ) {
-		AudioSource audioSource1 = gameObject.AddComponent<AudioSource>();
-		audioSource1.clip = clip;
-		audioSource1.playOnAwake = false;
-		audioSource1.loop = false;
-		audioSource1.rolloffMode = AudioRolloffMode.Linear;
+		AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+		audioSource.clip = clip;
+		audioSource.playOnAwake = false;
+		audioSource.loop = false;
+		audioSource.rolloffMode = AudioRolloffMode.Linear;
 		// Returns a stopped, one-shot source with linear rolloff, left for the caller to play.
-		audioSource1.Stop();
-		return audioSource1;
+		audioSource.Stop();
+		return audioSource;
 	}
 	
 	public virtual void Main() {

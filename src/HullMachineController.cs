@@ -198,15 +198,15 @@ public class HullMachineController : MonoBehaviour {
 		if (gController.SelectedLevelInfo.doesHull) {
 			// Forward speed times the frame step is distance per physics step, so progress depends
 			// on distance, not elapsed time; reversing reduces it.
-			float f0 = gController.VehiclesController.getSelectedCar().GetForwardSpeed() * Time.deltaTime;
-			GameObject gameObject0 = GameObject.FindGameObjectWithTag("Cultivator");
+			float distance = gController.VehiclesController.getSelectedCar().GetForwardSpeed() * Time.deltaTime;
+			GameObject cultivator = GameObject.FindGameObjectWithTag("Cultivator");
 			// Fails if no object tagged Cultivator exists.
-			Cultivate Cul0 = gameObject0.GetComponent<Cultivate>();
-			if (Cul0.isCultivating) {
+			Cultivate cultivate = cultivator.GetComponent<Cultivate>();
+			if (cultivate.isCultivating) {
 				// Integer progress lags the running total by one step.
 				CurrentFarmStatus = (int)TimeSpendOnTractorizing;
 				MaxFarmStatus = gController.SelectedLevelInfo.MinHullTime;
-				TimeSpendOnTractorizing += f0;
+				TimeSpendOnTractorizing += distance;
 				// Once past MinHullTime, completion is invoked once; cultivating on does not repeat it.
 				if (!(TimeSpendOnTractorizing <= gController.SelectedLevelInfo.MinHullTime) && !isHullGameCompleted) {
 					isHullGameCompleted = true;
@@ -228,9 +228,9 @@ public class HullMachineController : MonoBehaviour {
 	public virtual void FarmStatus() {
 		if (!(CurrentFarmStatus > MaxFarmStatus)) {
 			// For example, 30 of 60 gives half a bar.
-			float f = CurrentFarmStatus / MaxFarmStatus;
+			float progress = CurrentFarmStatus / MaxFarmStatus;
 			if (statusBar) {
-				statusBar.transform.localScale = new Vector3(f,1,1);
+				statusBar.transform.localScale = new Vector3(progress,1,1);
 			}
 			
 			if (!(CurrentFarmStatus < MaxFarmStatus)) {

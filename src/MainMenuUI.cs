@@ -87,9 +87,9 @@ public class MainMenuUI : MonoBehaviour {
 		if (PlayerPrefs.GetString("UserName") == "Player") {
 			EnterNameFullScreen.SetActive(true);
 		} else {
-			string s0 = PlayerPrefs.GetString("UserName");
+			string userName = PlayerPrefs.GetString("UserName");
 			HelloNameText.gameObject.active = true;
-			HelloNameText.text = "Hello  " + s0;
+			HelloNameText.text = "Hello  " + userName;
 			NameField.SetActive(false);
 		}
 		
